@@ -1,0 +1,70 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+public class CollisionScript : MonoBehaviour
+{
+    public GameObject[] Anim;
+    public GameObject WaitPanel;
+    private float Timer2;
+
+    private float testTime;
+
+    void Start()
+    {
+        Timer2 = (float)7;
+    }
+
+
+    void OnTriggerEnter(Collider other)
+    {
+
+        Debug.Log("sssss");
+        if (gameObject.CompareTag("Doors"))
+        {
+            Debug.Log("Barrrrrrrrrrrrrrrrrrrrrrrrrrr");
+            WaitPanel.SetActive(true);
+            StartCoroutine(BarrierMoveFunc());
+            WaitPanel.SetActive(false);
+            Anim[0].gameObject.GetComponent<Animator>().enabled = true;
+            Anim[1].gameObject.GetComponent<Animator>().enabled = true;
+            StartCoroutine(BarrierMoveFunc());
+
+        }
+
+        if (gameObject.CompareTag("FinishPoint"))
+        {
+            GlobalScript.FinishPointt++;
+            Debug.Log("Finish" + GlobalScript.FinishPointt++);
+        }
+        if (gameObject.CompareTag("Door2"))
+        {
+            Debug.Log("Barrrrrrrrrrrrrrrrrrrrrrrrrrr");
+            Anim[0].gameObject.GetComponent<Animator>().enabled = true;
+            Anim[1].gameObject.GetComponent<Animator>().enabled = true;
+            StartCoroutine(BarrierMoveFunc());
+
+        }
+        if (gameObject.CompareTag("Respawn"))
+        {
+            GlobalScript.respawnHandler = GlobalScript.respawnHandler + 1;
+            Debug.Log("Respawn Cube");
+        }
+        
+
+    }
+    void OnCollisionEnter(Collision obj)
+    {
+        if (this.gameObject.tag == "Plane")
+        {
+            GlobalScript.CollisionFlag = GlobalScript.CollisionFlag + 1;
+            Debug.Log("Tekkra gayaaa " + GlobalScript.CollisionFlag);
+        }
+
+
+
+    }
+    IEnumerator BarrierMoveFunc()
+    {
+        yield return new WaitForSeconds(3);
+    }
+}

@@ -1,0 +1,232 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+public class GamePlay : MonoBehaviour
+{
+    int barrierCount;
+    Transform target;
+    public Transform[] Cars;
+    public Transform[] SpawnPoints;
+    public GameObject[] levels;
+    int spawner;
+    public GameObject[] respawnPoint;
+    public GameObject LevelComplete;
+    public GameObject LevelFail;
+    public GameObject LevelFailRespawn;
+    float hitpoint, maxHitPoint;
+    public static int count = 0;
+    int ishit;
+    int score;
+    public float[] Timer;
+    float Timer2;
+    public Text timerText;
+    public GameObject TimerPanel;
+    RCC_Camera playerCam;
+    public GameObject cam;
+    public float waitTime = 30f;
+    int Money;
+    public GameObject FuelMeter;
+    public GameObject FuelMeterNeedle;
+    public GameObject FuelNotificationPanel;
+    bool LevelFailRespawnFlag;
+    void Awake()
+    {
+        Time.timeScale = 1;
+        playerCam = cam.GetComponent<RCC_Camera>();
+        if (PlayerPrefs.GetInt("Sound") == 1)
+        {
+            AudioListener.volume = 1.0f;
+        }
+        else if (PlayerPrefs.GetInt("Sound") == 0)
+        {
+            AudioListener.volume = 0.0f;
+        }
+    }
+
+    void Start()
+    {
+        Money = 0;
+        Debug.Log("GamePlay");
+
+        count = 0;
+        Timer2 = (float)Timer[GlobalScript.currentLevel];
+        PlayerPrefs.SetInt("ishit", 0);
+        StartCoroutine(GetRespawnPoints());
+        spawner = GlobalScript.currentLevel;
+        LevelFailRespawnFlag = false;
+
+        Cars[GlobalScript.currentCar].gameObject.SetActive(true);
+        Cars[GlobalScript.currentCar].transform.position = SpawnPoints[GlobalScript.currentLevel].gameObject.transform.position;
+        Cars[GlobalScript.currentCar].transform.rotation = SpawnPoints[GlobalScript.currentLevel].transform.rotation;
+
+        playerCam.SetPlayerCar(Cars[GlobalScript.currentCar].gameObject);
+        levels[spawner].SetActive(true);
+    }
+    void Update()
+    {
+        GameStatusCheck();
+        TimerFunction();
+    }
+    void TimerFunction()
+    {
+        Timer2 -= Time.deltaTime;
+        float currentTime = Timer2;
+        string minutes = ((int)currentTime / 60).ToString();
+        string seconds = (currentTime % 60).ToString("f2");
+        float t = currentTime % 60;
+        timerText.text = minutes + ":" + seconds;
+        if (t <= 0)
+        {
+            t = 0;
+            StartCoroutine(LFailcoroutineFunc());
+        }
+    }
+    public void Respawn()
+    {
+        if (PlayerPrefs.GetInt("Sound") == 1)
+        {
+            AudioListener.volume = 1.0f;
+        }
+        else if (PlayerPrefs.GetInt("Sound") == 0)
+        {
+            AudioListener.volume = 0.0f;
+        }
+        if(GlobalScript.RespawnCounter >= 3)
+        {
+            GlobalScript.RespawnCounter = 0;
+            StartCoroutine(LFailcoroutineFunc());
+        }
+        else
+        {
+            GlobalScript.RespawnCounter = GlobalScript.RespawnCounter + 1;
+            Cars[GlobalScript.currentCar].GetComponent<Rigidbody>().isKinematic = true;
+            Cars[GlobalScript.currentCar].transform.position = respawnPoint[GlobalScript.respawnHandler].transform.position;
+            Cars[GlobalScript.currentCar].transform.rotation = respawnPoint[GlobalScript.respawnHandler].transform.rotation;
+            Cars[GlobalScript.currentCar].GetComponent<Rigidbody>().isKinematic = false;
+
+        }
+    }
+    IEnumerator GetRespawnPoints()
+    {
+        yield return new WaitForSeconds(0.5f);
+        respawnPoint = GameObject.FindGameObjectsWithTag("Respawn");
+
+        GlobalScript.respawnHandler = 0;
+    }
+    void GameStatusCheck()
+    {
+        if (GlobalScript.CollisionFlag >= 7)
+        {
+            GlobalScript.CollisionFlag = 0;
+            LevelFailRespawnFlag = false;
+            StartCoroutine(LFailcoroutineFunc());
+        }
+        if (GlobalScript.currentLevel == 4 || GlobalScript.currentLevel == 8 || GlobalScript.currentLevel == 10)
+        {
+            Debug.Log("888");
+            if (GlobalScript.currentLevel == 4 || GlobalScript.currentLevel == 8)
+            {
+                Debug.Log("888888888888");
+
+                if (GlobalScript.FinishPointt == 2)
+                {
+                    StartCoroutine(LCompcoroutineFunc());
+                    GlobalScript.FinishPointt = 0;
+                }
+                else if (GlobalScript.FinishPointt == 3)
+                {
+                    StartCoroutine(LCompcoroutineFunc());
+                    GlobalScript.FinishPointt = 0;
+                }
+            }
+        }
+
+        
+        else
+        {
+            if(GlobalScript.FinishPointt != 0)
+            {
+                if (GlobalScript.currentLevel == 0)
+                {
+                    Debug.Log("FuelMeterLEvel1");
+                    FuelMeter.SetActive(true);
+                    FuelMeterNeedle.gameObject.GetComponent<Animator>().enabled = true;
+                    Debug.Log("cdcdcfd");
+                    Invoke("callLComplete", 5f);
+                    GlobalScript.FinishPointt = 0;
+                }
+                else
+                {
+                    Debug.Log("lllllllll");
+                    StartCoroutine(LCompcoroutineFunc());
+                    GlobalScript.FinishPointt = 0;
+                }
+            }
+
+        }
+    }
+    public void callLComplete()
+    {
+        StartCoroutine(LCompcoroutineFunc());
+    }
+    public void BackButtonRough()
+    {
+        SceneManager.LoadScene(0);
+    }
+    void LevelCompleteFunction()
+    {
+        TimerPanel.SetActive(false);
+        LevelComplete.SetActive(true);
+        Time.timeScale = 0;
+        AudioListener.volume = 0;
+        int levels = PlayerPrefs.GetInt("UnlockedLevels", 0);
+        if (levels <= GlobalScript.currentLevel)
+        {
+            levels = levels + 1;
+            PlayerPrefs.SetInt("UnlockedLevels", levels);
+        }
+        
+        Money = PlayerPrefs.GetInt("coins") + 100;
+        PlayerPrefs.SetInt("coins", Money);
+        Debug.Log("Coins: " + PlayerPrefs.GetInt("coins"));
+    }
+    void LevelFailFunction()
+    {
+        AudioListener.volume = 0;
+        Time.timeScale = 0;
+        TimerPanel.SetActive(false);
+        Debug.Log("Failllll");
+        LevelFail.SetActive(true);
+    }
+    IEnumerator LCompcoroutineFunc()
+    {
+        AudioListener.volume = 0;
+        yield return new WaitForSeconds(2);
+
+        LevelCompleteFunction();
+        AudioListener.volume = 1;
+    }
+    IEnumerator LFailcoroutineFunc()
+    {
+        AudioListener.volume = 0;
+        Debug.Log("Yahaaaaan");
+        yield return new WaitForSeconds(3.5f);
+        LevelFailFunction();
+    }
+    IEnumerator RemainingSpotsTextcoroutineFunc()
+    {
+        yield return new WaitForSeconds(2);
+
+    }
+    IEnumerator Wait()
+    {
+        Debug.Log("wait");
+        yield return new WaitForSeconds(10);
+    }
+    IEnumerator BarrierMoveFunc()
+    {
+        yield return new WaitForSeconds(3);
+
+    }
+}
