@@ -19,8 +19,13 @@ namespace UnityEngine
         static decimal time;
         static readonly List<(decimal due, Action run)> timers = new List<(decimal due, Action run)>();
 
+        // A scene asked for in the last frame is switched to as it ends, before this one starts.
         public static void Frame()
         {
+            if (pending != null)
+            {
+                Load(pending.Value);
+            }
             time += (decimal)Time.deltaTime;
             Begin();
             foreach (var script in Scripts().Where(s => s.enabled && s.started))
@@ -32,10 +37,6 @@ namespace UnityEngine
                 timers.Remove(timer);
                 timer.run();
             }
-            if (pending != null)
-            {
-                Load(pending.Value);
-            }
         }
 
         static void Load(int buildIndex)
@@ -46,7 +47,6 @@ namespace UnityEngine
             timers.Clear();
             sceneName = scene.name;
             scene.build();
-            Begin();
         }
 
         static void Begin()
@@ -172,7 +172,7 @@ namespace UnityEngine.SceneManagement
         // The build list, handed in by the host: each build index's name and the code that makes its objects.
         public static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string name, Action build)>();
 
-        // The switch happens at the end of the frame.
+        // The switch happens at the end of the frame, so the caller's next lines still run.
         public static void LoadScene(int sceneBuildIndex)
         {
             PlayerLoop.pending = sceneBuildIndex;
