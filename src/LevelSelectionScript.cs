@@ -44,7 +44,7 @@ public class LevelSelectionScript : MonoBehaviour
 
         }
 
-        int levelsUnlocked = PlayerPrefs.GetInt("UnlockedLevels", 9);
+        int levelsUnlocked = PlayerPrefs.GetInt("UnlockedLevels", 0);
 
         for (int i = 0; i <= levelsUnlocked; i++)
         {

@@ -37,10 +37,10 @@ public class VehicleSelectionScript : MonoBehaviour
 
     void Start()
     {
-        Check();
         this.selected = 0;
         PlayerPrefs.SetInt("car", 0);
         GlobalScript.currentCar = 0;
+        Check();
         // Car 0 is always marked owned, so at least the first car is playable.
         PlayerPrefs.SetInt("car0",1);
         RandomNumber = new Random();
@@ -66,7 +66,6 @@ public class VehicleSelectionScript : MonoBehaviour
 
     public void NextButton()
     {
-        Check();
         // Stepping past slot 4 wraps to slot 0.
         if (selected<4)
         {
@@ -103,13 +102,13 @@ public class VehicleSelectionScript : MonoBehaviour
                 }
             }
         }
+        Check();
         checkUnlocked();
     }
 
 
     public void PreviousButton()
     {
-        Check();
    
         if (selected>0)
         {
@@ -148,6 +147,7 @@ public class VehicleSelectionScript : MonoBehaviour
                 }
             }
         }
+        Check();
         checkUnlocked();
     }
 
