@@ -9,6 +9,8 @@ using UnityEngine.UI;
 public static class Game
 {
     static GameObject canvas;
+    // The buttons that the scripts show, hide or lock, by the method they call.
+    static readonly Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject>();
 
     public static void Main()
     {
@@ -69,6 +71,10 @@ public static class Game
             if (script == null)
             {
                 return "Unknown command: " + line + "\n" + Screen();
+            }
+            if (buttons.TryGetValue(line, out var button) && !(button.activeInHierarchy && button.GetComponent<Button>().interactable))
+            {
+                return button.name + " can't be pressed now.\n" + Screen();
             }
             script.gameObject.SendMessage(line);
         }
@@ -170,8 +176,8 @@ public static class Game
         var menu = Make("MainMenuScript").AddComponent<MainMenuScript>();
         menu.loadingScreen = Panel("loadingScreen");
         menu.LoadingScreenText = Add<Text>("LoadingScreenText", menu.loadingScreen);
-        menu.VolumeOnButton = Add<Button>("VolumeOnButton", canvas, false).gameObject;
-        menu.VolumeOffButton = Add<Button>("VolumeOffButton", canvas).gameObject;
+        buttons["VolumeOnButtonFunction"] = menu.VolumeOnButton = Add<Button>("VolumeOnButton", canvas, false).gameObject;
+        buttons["VolumeOffButtonFunction"] = menu.VolumeOffButton = Add<Button>("VolumeOffButton", canvas).gameObject;
         ConsoliAds.Instance.moreFunURL = "https://example.com/more-games";
         ConsoliAds.Instance.rateUsURL = "https://example.com/rate-us";
     }
@@ -184,10 +190,10 @@ public static class Game
         showroom.characters = new GameObject[0];
         showroom.costOfCars = new[] { "0", "500", "1000", "1500", "2000" };
         showroom.cashtext = Add<Text>("cashtext", canvas);
-        showroom.buyBTN = Add<Button>("buyBTN", canvas).gameObject;
+        buttons["buyCar"] = showroom.buyBTN = Add<Button>("buyBTN", canvas).gameObject;
         showroom.buyDialuge = Panel("buyDialuge");
         showroom.costText = Add<Text>("costText", showroom.buyDialuge);
-        showroom.PlayButton = Add<Button>("PlayButton", canvas).gameObject;
+        buttons["Play"] = showroom.PlayButton = Add<Button>("PlayButton", canvas).gameObject;
         showroom.NECPanel = Panel("NECPanel");
         showroom.loading = Panel("loading");
         showroom.LoadingScreenText = Add<Text>("LoadingScreenText", showroom.loading);
@@ -205,7 +211,8 @@ public static class Game
         var levels = Make("levels", canvas);
         for (int i = 1; i <= 10; i++)
         {
-            Add<Image>("Level " + i + " lock", Add<Button>("Level " + i, levels).gameObject);
+            buttons["Level" + i] = Add<Button>("Level " + i, levels).gameObject;
+            Add<Image>("Level " + i + " lock", buttons["Level" + i]);
         }
         selection.levels = levels.transform;
         selection.ObjectivePanel = Panel("ObjectivePanel");
