@@ -38,7 +38,6 @@ public static class Game
     public static string Command(string line)
     {
         var words = line.Split(' ', 2);
-        var car = PlayerLoop.objects.Select(o => o.GetComponent<RCC_Camera>()).FirstOrDefault(c => c != null)?.target;
         if (words[0] == "wait" && words.Length == 2 && double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
         {
             for (int i = 0; i < Math.Round(seconds / PlayerLoop.step); i++)
@@ -49,6 +48,7 @@ public static class Game
         }
         if ((words[0] == "touch" || words[0] == "hit") && words.Length == 2)
         {
+            var car = PlayerLoop.objects.Select(o => o.GetComponent<RCC_Camera>()).FirstOrDefault(c => c != null)?.target;
             var other = car == null ? null : GameObject.FindGameObjectsWithTag(words[1]).FirstOrDefault();
             if (other == null)
             {
