@@ -34,7 +34,7 @@ public class CollisionScript : MonoBehaviour
         if (gameObject.CompareTag("FinishPoint"))
         {
             GlobalScript.FinishPointt++;
-            Debug.Log("Finish" + GlobalScript.FinishPointt++);
+            Debug.Log("Finish" + GlobalScript.FinishPointt);
         }
         if (gameObject.CompareTag("Door2"))
         {
@@ -46,7 +46,7 @@ public class CollisionScript : MonoBehaviour
         }
         if (gameObject.CompareTag("Respawn"))
         {
-            GlobalScript.respawnHandler = GlobalScript.respawnHandler + 1;
+            GlobalScript.respawnHandler = System.Array.IndexOf(GameObject.FindGameObjectsWithTag("Respawn"), gameObject);
             Debug.Log("Respawn Cube");
         }
         

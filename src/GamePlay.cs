@@ -30,6 +30,7 @@ public class GamePlay : MonoBehaviour
     public GameObject FuelMeterNeedle;
     public GameObject FuelNotificationPanel;
     bool LevelFailRespawnFlag;
+    bool TimeUpFlag;
     void Awake()
     {
         Time.timeScale = 1;
@@ -76,9 +77,10 @@ public class GamePlay : MonoBehaviour
         string seconds = (currentTime % 60).ToString("f2");
         float t = currentTime % 60;
         timerText.text = minutes + ":" + seconds;
-        if (t <= 0)
+        if (t <= 0 && !TimeUpFlag)
         {
             t = 0;
+            TimeUpFlag = true;
             StartCoroutine(LFailcoroutineFunc());
         }
     }

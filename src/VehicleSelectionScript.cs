@@ -23,12 +23,11 @@ public class VehicleSelectionScript : MonoBehaviour
 
     void Awake()
     {
-        // Flips the listener volume between 0 and 1; any other value is left as it is.
-        if (AudioListener.volume == 0)
+        if (PlayerPrefs.GetInt("Sound") == 1)
         {
             AudioListener.volume = 1;
         }
-        else if (AudioListener.volume == 1)
+        else if (PlayerPrefs.GetInt("Sound") == 0)
         {
             AudioListener.volume = 0;
         }

@@ -75,6 +75,7 @@ public class GameTests
         NewGame();
         GlobalScript.currentCar = 3;
         Assert.Contains("A: fill 0.65", Run("loading", "wait 2.02"));
+        Assert.Equal(1, AudioListener.volume);
         var screen = Game.Command("NextButton");
         Assert.Single(screen.Split('\n'), line => line.StartsWith("Car "));
         Assert.Contains("Car 2", screen);
@@ -88,6 +89,10 @@ public class GameTests
         var angle = turntable.rotation.eulerAngles.y;
         Game.Command("wait 1");
         Assert.Equal(angle + 50, turntable.rotation.eulerAngles.y, 2);
+
+        NewGame();
+        Run("VolumeOffButtonFunction", "loading", "wait 2.02");
+        Assert.Equal(0, AudioListener.volume);
     }
 
     [Fact]
@@ -174,7 +179,7 @@ public class GameTests
         Assert.DoesNotContain("FuelMeter", screen);
 
         StartLevel(4);
-        GlobalScript.FinishPointt = 1;
+        Game.Command("touch FinishPoint");
         Assert.DoesNotContain("LevelComplete", Game.Command("wait 3"));
         Game.Command("touch FinishPoint");
         Assert.Contains("LevelComplete", Game.Command("wait 2"));
@@ -183,10 +188,14 @@ public class GameTests
     [Fact]
     public void LevelFailsWhenTimeRunsOutOrAfterSevenCrashes()
     {
+        var log = new StringWriter();
+        Console.SetError(log);
         StartLevel(0);
         Assert.DoesNotContain("LevelFail", Game.Command("wait 89.9"));
         Assert.Contains("LevelFail", Game.Command("wait 4"));
         Assert.Equal(0, Time.timeScale);
+        Game.Command("wait 1");
+        Assert.Single(log.ToString().Split('\n'), line => line == "Yahaaaaan");
 
         StartLevel(0);
         Run("hit Plane", "hit Plane", "hit Plane", "hit Plane", "hit Plane", "hit Plane");
@@ -199,8 +208,8 @@ public class GameTests
     public void RespawnPutsTheCarAtTheCheckpointReached()
     {
         StartLevel(1);
-        var screen = Run("wait 0.5", "touch Respawn", "Respawn");
-        Assert.Contains("Car 1: at (1000, 0, 200)", screen);
+        var screen = Run("wait 0.5", "touch Respawn", "touch Respawn", "touch Respawn", "Respawn");
+        Assert.Contains("Car 1: at (1000, 0, 100)", screen);
         Run("Respawn", "Respawn", "Respawn");
         Assert.Equal(0, GlobalScript.RespawnCounter);
         Assert.Contains("LevelFail", Game.Command("wait 3.5"));
