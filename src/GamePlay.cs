@@ -207,7 +207,7 @@ public class GamePlay : MonoBehaviour
         yield return new WaitForSeconds(2);
 
         LevelCompleteFunction();
-        AudioListener.volume = 1;
+        AudioListener.volume = PlayerPrefs.GetInt("Sound");
     }
     IEnumerator LFailcoroutineFunc()
     {

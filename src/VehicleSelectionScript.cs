@@ -56,10 +56,10 @@ public class VehicleSelectionScript : MonoBehaviour
 
     private void Check()
     {
-        A.fillAmount = GlobalScript.DImagefillAmount[GlobalScript.currentCar];
-        S.fillAmount = GlobalScript.AImagefillAmount[GlobalScript.currentCar];
+        A.fillAmount = GlobalScript.AImagefillAmount[GlobalScript.currentCar];
+        S.fillAmount = GlobalScript.SImagefillAmount[GlobalScript.currentCar];
         H.fillAmount = GlobalScript.HImagefillAmount[GlobalScript.currentCar];
-        D.fillAmount = GlobalScript.SImagefillAmount[GlobalScript.currentCar];
+        D.fillAmount = GlobalScript.DImagefillAmount[GlobalScript.currentCar];
 
     }
 

@@ -74,15 +74,15 @@ public class GameTests
     {
         NewGame();
         GlobalScript.currentCar = 3;
-        Assert.Contains("A: fill 0.65", Run("loading", "wait 2.02"));
+        Assert.Contains("A: fill 0.45", Run("loading", "wait 2.02"));
         Assert.Equal(1, AudioListener.volume);
         var screen = Game.Command("NextButton");
         Assert.Single(screen.Split('\n'), line => line.StartsWith("Car "));
         Assert.Contains("Car 2", screen);
-        Assert.Contains("A: fill 0.70", screen);
+        Assert.Contains("A: fill 0.50", screen);
         screen = Run("PreviousButton", "PreviousButton");
         Assert.Contains("Car 5", screen);
-        Assert.Contains("A: fill 0.92", screen);
+        Assert.Contains("A: fill 0.80", screen);
         Assert.Contains("Car 1", Game.Command("NextButton"));
 
         var turntable = PlayerLoop.objects.First(o => o.name == "Turntable").transform;
