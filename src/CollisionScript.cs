@@ -33,8 +33,8 @@ public class CollisionScript : MonoBehaviour
 
         if (gameObject.CompareTag("FinishPoint"))
         {
-            GlobalScript.FinishPointt++;
-            Debug.Log("Finish" + GlobalScript.FinishPointt);
+            GlobalScript.FinishPoints++;
+            Debug.Log("Finish" + GlobalScript.FinishPoints);
         }
         if (gameObject.CompareTag("Door2"))
         {
@@ -46,7 +46,7 @@ public class CollisionScript : MonoBehaviour
         }
         if (gameObject.CompareTag("Respawn"))
         {
-            GlobalScript.respawnHandler = System.Array.IndexOf(GameObject.FindGameObjectsWithTag("Respawn"), gameObject);
+            GlobalScript.respawnIndex = System.Array.IndexOf(GameObject.FindGameObjectsWithTag("Respawn"), gameObject);
             Debug.Log("Respawn Cube");
         }
         
@@ -56,8 +56,8 @@ public class CollisionScript : MonoBehaviour
     {
         if (this.gameObject.tag == "Plane")
         {
-            GlobalScript.CollisionFlag = GlobalScript.CollisionFlag + 1;
-            Debug.Log("Tekkra gayaaa " + GlobalScript.CollisionFlag);
+            GlobalScript.CollisionCount = GlobalScript.CollisionCount + 1;
+            Debug.Log("Tekkra gayaaa " + GlobalScript.CollisionCount);
         }
 
 

@@ -19,7 +19,7 @@ public class GamePlay : MonoBehaviour
     int ishit;
     int score;
     public float[] Timer;
-    float Timer2;
+    float timeLeft;
     public Text timerText;
     public GameObject TimerPanel;
     RCC_Camera playerCam;
@@ -51,7 +51,7 @@ public class GamePlay : MonoBehaviour
         Debug.Log("GamePlay");
 
         count = 0;
-        Timer2 = (float)Timer[GlobalScript.currentLevel];
+        timeLeft = (float)Timer[GlobalScript.currentLevel];
         PlayerPrefs.SetInt("ishit", 0);
         StartCoroutine(GetRespawnPoints());
         spawner = GlobalScript.currentLevel;
@@ -71,8 +71,8 @@ public class GamePlay : MonoBehaviour
     }
     void TimerFunction()
     {
-        Timer2 -= Time.deltaTime;
-        float currentTime = Timer2;
+        timeLeft -= Time.deltaTime;
+        float currentTime = timeLeft;
         string minutes = ((int)currentTime / 60).ToString();
         string seconds = (currentTime % 60).ToString("f2");
         float t = currentTime % 60;
@@ -103,8 +103,8 @@ public class GamePlay : MonoBehaviour
         {
             GlobalScript.RespawnCounter = GlobalScript.RespawnCounter + 1;
             Cars[GlobalScript.currentCar].GetComponent<Rigidbody>().isKinematic = true;
-            Cars[GlobalScript.currentCar].transform.position = respawnPoint[GlobalScript.respawnHandler].transform.position;
-            Cars[GlobalScript.currentCar].transform.rotation = respawnPoint[GlobalScript.respawnHandler].transform.rotation;
+            Cars[GlobalScript.currentCar].transform.position = respawnPoint[GlobalScript.respawnIndex].transform.position;
+            Cars[GlobalScript.currentCar].transform.rotation = respawnPoint[GlobalScript.respawnIndex].transform.rotation;
             Cars[GlobalScript.currentCar].GetComponent<Rigidbody>().isKinematic = false;
 
         }
@@ -114,13 +114,13 @@ public class GamePlay : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         respawnPoint = GameObject.FindGameObjectsWithTag("Respawn");
 
-        GlobalScript.respawnHandler = 0;
+        GlobalScript.respawnIndex = 0;
     }
     void GameStatusCheck()
     {
-        if (GlobalScript.CollisionFlag >= 7)
+        if (GlobalScript.CollisionCount >= 7)
         {
-            GlobalScript.CollisionFlag = 0;
+            GlobalScript.CollisionCount = 0;
             LevelFailRespawnFlag = false;
             StartCoroutine(LFailcoroutineFunc());
         }
@@ -131,15 +131,15 @@ public class GamePlay : MonoBehaviour
             {
                 Debug.Log("888888888888");
 
-                if (GlobalScript.FinishPointt == 2)
+                if (GlobalScript.FinishPoints == 2)
                 {
                     StartCoroutine(LCompcoroutineFunc());
-                    GlobalScript.FinishPointt = 0;
+                    GlobalScript.FinishPoints = 0;
                 }
-                else if (GlobalScript.FinishPointt == 3)
+                else if (GlobalScript.FinishPoints == 3)
                 {
                     StartCoroutine(LCompcoroutineFunc());
-                    GlobalScript.FinishPointt = 0;
+                    GlobalScript.FinishPoints = 0;
                 }
             }
         }
@@ -147,7 +147,7 @@ public class GamePlay : MonoBehaviour
         
         else
         {
-            if(GlobalScript.FinishPointt != 0)
+            if(GlobalScript.FinishPoints != 0)
             {
                 if (GlobalScript.currentLevel == 0)
                 {
@@ -156,13 +156,13 @@ public class GamePlay : MonoBehaviour
                     FuelMeterNeedle.gameObject.GetComponent<Animator>().enabled = true;
                     Debug.Log("cdcdcfd");
                     Invoke("callLComplete", 5f);
-                    GlobalScript.FinishPointt = 0;
+                    GlobalScript.FinishPoints = 0;
                 }
                 else
                 {
                     Debug.Log("lllllllll");
                     StartCoroutine(LCompcoroutineFunc());
-                    GlobalScript.FinishPointt = 0;
+                    GlobalScript.FinishPoints = 0;
                 }
             }
 
@@ -182,11 +182,11 @@ public class GamePlay : MonoBehaviour
         LevelComplete.SetActive(true);
         Time.timeScale = 0;
         AudioListener.volume = 0;
-        int levels = PlayerPrefs.GetInt("UnlockedLevels", 0);
-        if (levels <= GlobalScript.currentLevel)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels", 0);
+        if (unlockedLevels <= GlobalScript.currentLevel)
         {
-            levels = levels + 1;
-            PlayerPrefs.SetInt("UnlockedLevels", levels);
+            unlockedLevels = unlockedLevels + 1;
+            PlayerPrefs.SetInt("UnlockedLevels", unlockedLevels);
         }
         
         Money = PlayerPrefs.GetInt("coins") + 100;

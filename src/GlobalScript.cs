@@ -5,9 +5,9 @@ public class GlobalScript
     public static int currentLevel = 0;
     public static int currentCar = 0;
     public static int CheckPointsCollected = 0;
-    public static int FinishPointt = 0;
-    public static int CollisionFlag = 0;
-    public static int respawnHandler;
+    public static int FinishPoints = 0;
+    public static int CollisionCount = 0;
+    public static int respawnIndex;
     public static int RespawnCounter = 0;
     #region
     public static float[] DImagefillAmount = new float[]

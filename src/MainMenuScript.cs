@@ -22,8 +22,8 @@ public class MainMenuScript : MonoBehaviour
         Time.timeScale = 1;
 
         RandomNumber = new Random();
-        int RandomNumber2 = Random.Range(0, GlobalScript.loadingText.Length);
-        LoadingScreenFact = GlobalScript.loadingText[RandomNumber2];
+        int RandomLoadingText = Random.Range(0, GlobalScript.loadingText.Length);
+        LoadingScreenFact = GlobalScript.loadingText[RandomLoadingText];
         LoadingScreenText.text = LoadingScreenFact.ToString();
     }
     public void loading()

@@ -19,8 +19,8 @@ public class GameTests
     static void NewGame()
     {
         PlayerPrefs.DeleteAll();
-        GlobalScript.FinishPointt = 0;
-        GlobalScript.CollisionFlag = 0;
+        GlobalScript.FinishPoints = 0;
+        GlobalScript.CollisionCount = 0;
         GlobalScript.RespawnCounter = 0;
         Game.Open();
     }
