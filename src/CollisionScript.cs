@@ -11,7 +11,7 @@ public class CollisionScript : MonoBehaviour
 
     void Start()
     {
-        Timer2 = (float)7;
+        Timer2 = 7;
     }
 
 
@@ -25,8 +25,8 @@ public class CollisionScript : MonoBehaviour
             WaitPanel.SetActive(true);
             StartCoroutine(BarrierMoveFunc());
             WaitPanel.SetActive(false);
-            Anim[0].gameObject.GetComponent<Animator>().enabled = true;
-            Anim[1].gameObject.GetComponent<Animator>().enabled = true;
+            Anim[0].GetComponent<Animator>().enabled = true;
+            Anim[1].GetComponent<Animator>().enabled = true;
             StartCoroutine(BarrierMoveFunc());
 
         }
@@ -39,8 +39,8 @@ public class CollisionScript : MonoBehaviour
         if (gameObject.CompareTag("Door2"))
         {
             Debug.Log("Barrrrrrrrrrrrrrrrrrrrrrrrrrr");
-            Anim[0].gameObject.GetComponent<Animator>().enabled = true;
-            Anim[1].gameObject.GetComponent<Animator>().enabled = true;
+            Anim[0].GetComponent<Animator>().enabled = true;
+            Anim[1].GetComponent<Animator>().enabled = true;
             StartCoroutine(BarrierMoveFunc());
 
         }

@@ -51,15 +51,15 @@ public class GamePlay : MonoBehaviour
         Debug.Log("GamePlay");
 
         count = 0;
-        timeLeft = (float)Timer[GlobalScript.currentLevel];
+        timeLeft = Timer[GlobalScript.currentLevel];
         PlayerPrefs.SetInt("ishit", 0);
         StartCoroutine(GetRespawnPoints());
         spawner = GlobalScript.currentLevel;
         LevelFailRespawnFlag = false;
 
         Cars[GlobalScript.currentCar].gameObject.SetActive(true);
-        Cars[GlobalScript.currentCar].transform.position = SpawnPoints[GlobalScript.currentLevel].gameObject.transform.position;
-        Cars[GlobalScript.currentCar].transform.rotation = SpawnPoints[GlobalScript.currentLevel].transform.rotation;
+        Cars[GlobalScript.currentCar].transform.position = SpawnPoints[GlobalScript.currentLevel].position;
+        Cars[GlobalScript.currentCar].transform.rotation = SpawnPoints[GlobalScript.currentLevel].rotation;
 
         playerCam.SetPlayerCar(Cars[GlobalScript.currentCar].gameObject);
         levels[spawner].SetActive(true);
@@ -72,10 +72,9 @@ public class GamePlay : MonoBehaviour
     void TimerFunction()
     {
         timeLeft -= Time.deltaTime;
-        float currentTime = timeLeft;
-        string minutes = ((int)currentTime / 60).ToString();
-        string seconds = (currentTime % 60).ToString("f2");
-        float t = currentTime % 60;
+        string minutes = ((int)timeLeft / 60).ToString();
+        string seconds = (timeLeft % 60).ToString("f2");
+        float t = timeLeft % 60;
         timerText.text = minutes + ":" + seconds;
         if (t <= 0 && !TimeUpFlag)
         {
@@ -153,7 +152,7 @@ public class GamePlay : MonoBehaviour
                 {
                     Debug.Log("FuelMeterLEvel1");
                     FuelMeter.SetActive(true);
-                    FuelMeterNeedle.gameObject.GetComponent<Animator>().enabled = true;
+                    FuelMeterNeedle.GetComponent<Animator>().enabled = true;
                     Debug.Log("cdcdcfd");
                     Invoke("callLComplete", 5f);
                     GlobalScript.FinishPoints = 0;

@@ -31,7 +31,7 @@ public class LevelSelectionScript : MonoBehaviour
         objective = GlobalScript.objectives[GlobalScript.currentLevel];
         Debug.Log("objective " + objective);
 
-        objectiveText.text = GlobalScript.objectives[GlobalScript.currentLevel].ToString();
+        objectiveText.text = GlobalScript.objectives[GlobalScript.currentLevel];
     }
     void checkForUnlock()
     {
@@ -134,7 +134,7 @@ public class LevelSelectionScript : MonoBehaviour
     }
     void LoadLevelScene()
     {
-        objectiveText.text = GlobalScript.objectives[GlobalScript.currentLevel].ToString();
+        objectiveText.text = GlobalScript.objectives[GlobalScript.currentLevel];
 
         loadingScreen.SetActive(false);
         ObjectivePanel.SetActive(true);

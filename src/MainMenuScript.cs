@@ -24,7 +24,7 @@ public class MainMenuScript : MonoBehaviour
         RandomNumber = new Random();
         int RandomLoadingText = Random.Range(0, GlobalScript.loadingText.Length);
         LoadingScreenFact = GlobalScript.loadingText[RandomLoadingText];
-        LoadingScreenText.text = LoadingScreenFact.ToString();
+        LoadingScreenText.text = LoadingScreenFact;
     }
     public void loading()
     {

@@ -47,9 +47,8 @@ public class VehicleSelectionScript : MonoBehaviour
         // needs at least four entries.
         int RandomLoadingText = Random.Range(0, 4);
         LoadingScreenFact = GlobalScript.loadingText[RandomLoadingText];
-        LoadingScreenText.text = LoadingScreenFact.ToString();
-        int a = PlayerPrefs.GetInt("coins");
-        cashtext.text = "" + a;
+        LoadingScreenText.text = LoadingScreenFact;
+        cashtext.text = "" + PlayerPrefs.GetInt("coins");
         checkUnlocked();
     }
 

@@ -21,8 +21,6 @@ namespace UnityEngine
             PlayerLoop.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
